@@ -10,10 +10,10 @@ public class ColorManager : MonoBehaviour {
 	public virtual void Update() { }
 	
 	/// <summary>
-	/// This colors the first TextMesh found in the scene, not necessarily one on the given object.
+	/// This colors the TextMesh on the given object or under it.
 	/// </summary>
 	public static void SetObjectsTextColor (GameObject GameObjectToColored, Color newcolor){
-        var txtmsh = (TextMesh)FindObjectOfType(typeof(TextMesh));
+        var txtmsh = (TextMesh)GameObjectToColored.GetComponentInChildren(typeof(TextMesh));
         txtmsh.color = newcolor;
 	}
 	
