@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Trophies;
+using static Trophies;
 
 [System.Serializable]
 public class GetPlayingStats : MonoBehaviour {

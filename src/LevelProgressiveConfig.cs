@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LevelProgressiveConfig : MonoBehaviour {
+
+	[System.NonSerialized]
+	public static int EndFlag;
+}
