@@ -63,6 +63,7 @@ public class ShurikenCollision : MonoBehaviour {
 		balloonForce.x = 0;
 		collision.gameObject.transform.constantForce.force = balloonForce;
 	
+		pointOnCollision = 0;
 		if(collision.tag == "Balloon1"){
 		   pointOnCollision = 1;
 		}else if(collision.tag == "Balloon10"){ 
@@ -94,8 +95,7 @@ public class ShurikenCollision : MonoBehaviour {
 		}
 		 
 
-	   // Timer and shuriken balloons add nothing new here; pointOnCollision keeps whatever value
-	   // the previous hit set.
+	   // Timer and shuriken balloons give their bonus and no points.
 	   pointSum += pointOnCollision;
 	   balloonpopped ++;
 	   
