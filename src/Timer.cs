@@ -43,8 +43,8 @@ public class Timer : MonoBehaviour {
 	     string display;
 	     
 	     display = string.Format("{0:00}:{1:00}", minutes, seconds);
-	     // Above 61 it reads "Minutes"; "01:00" reads "Minute"; everything else reads "Seconds".
-	     if(countDown > 61) {
+	     // Above 60 it reads "Minutes"; "01:00" reads "Minute"; everything else reads "Seconds".
+	     if(countDown > 60) {
 	    	 GetTimerTime = display + " Minutes";
 		    }else {
 		    	if(display == "01:00"){
