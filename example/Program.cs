@@ -49,7 +49,9 @@ public static class Program {
 		Camera camera = Camera.main;
 		foreach (GameObject g in Engine.Objects.Where(g => g.activeSelf)) {
 			Vector3 screen = camera ? camera.WorldToScreenPoint(g.transform.position) : Vector3.zero;
-			Console.WriteLine("object {0} [{1}] at {2}", g.name, g.tag, screen.z > 0 ? "screen " + screen : "world " + g.transform.position);
+			AudioSource sound = g.audio;
+			Console.WriteLine("object {0} [{1}] at {2}{3}", g.name, g.tag, screen.z > 0 ? "screen " + screen : "world " + g.transform.position,
+				sound != null && sound.isPlaying ? string.Format(CultureInfo.InvariantCulture, ", sound playing for {0:F1} s", sound.time) : "");
 		}
 	}
 }

@@ -57,9 +57,12 @@ public class Collision {
 public class Renderer : Behaviour {
 }
 
+// Play starts the clip from its beginning, even when it is already playing; the frame loop moves
+// time on while it plays.
 public class AudioSource : Behaviour {
 	public bool isPlaying;
-	public void Play() { isPlaying = true; }
+	public float time;
+	public void Play() { isPlaying = true; time = 0; }
 	public void Stop() { isPlaying = false; }
 }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop, which can't be had here. Not one of Unity's names:
 // the host calls it to register its scene builder, set the input, run frames and read what the
-// last OnGUI pass drew. A frame is 1/30 s of scaled time: Start, physics and triggers, Update,
+// last OnGUI pass drew. A frame is 1/30 s of scaled time: Start, physics and triggers, sounds, Update,
 // invokes, coroutines, OnGUI, then destroys and a pending level load.
 using System;
 using System.Collections;
@@ -67,6 +67,7 @@ public static class Engine {
 				Send(b, "Start");
 			}
 		Physics.Step();
+		foreach (AudioSource a in All<AudioSource>().Where(a => a.isPlaying)) a.time += 1f / 30;
 		foreach (MonoBehaviour b in Live()) Send(b, "Update");
 		foreach (var call in invokes.ToArray())
 			if (call.owner.destroyed) invokes.Remove(call);
