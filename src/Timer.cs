@@ -57,7 +57,7 @@ public class Timer : MonoBehaviour {
 	 	 }
 	     
 	     // The warning sound starts once, when the count hits 6.
-	     if(countDown == 6){  
+	     if(countDown == 6 && !TimerSound.audio.isPlaying){  
 	     TimerSound.audio.Play();
 		  }
 	     

@@ -225,8 +225,12 @@ public class GameTests {
 		timer.StartTime = 7;
 		Engine.Frame();
 		Assert.Equal("00:06 Seconds", Timer.GetTimerTime);
-		Assert.True(GameObject.Find("/obj_timer_sound").audio.isPlaying);
-		Engine.Run(1);
+		AudioSource warning = GameObject.Find("/obj_timer_sound").audio;
+		Assert.True(warning.isPlaying);
+		Engine.Run(0.5f);
+		Assert.Equal("00:06 Seconds", Timer.GetTimerTime);
+		Assert.True(warning.time > 0.4f);	// started once, not again each frame
+		Engine.Run(0.5f);
 		Assert.Equal(Color.red, LevelConfig.GetLevelSkin.customStyles[1].normal.textColor);
 		Engine.Run(6);
 		Assert.Equal("GameOver", Application.loadedLevelName);
