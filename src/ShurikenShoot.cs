@@ -87,7 +87,7 @@ public virtual void MoveStarX(object touchX) {
 			}else{
 			   FireStar (Input.mousePosition.x - 15, Input.mousePosition.y + 10);
 			}
-		}else if(Input.GetButtonUp ("Fire1") && ShurikenQty > 0 && Timer.countDown > 0){
+		}else if(Input.GetButtonUp ("Fire1") && ShurikenQty >= 0 && Timer.countDown > 0){
 				NinjaHands1Object.SetActive(true);
 				NinjaHands2Object.SetActive(false);
 		}
