@@ -15,7 +15,7 @@ public class BalloonInit : MonoBehaviour {
 	public float depth_min;
 	public float depth_max;
 	
-    private	int		repeat_seconds_random;
+    private	float	repeat_seconds_random;
 	private float	random_depth;
     private	float	random_y;
 	
@@ -25,9 +25,8 @@ public class BalloonInit : MonoBehaviour {
 
     public virtual  void  Start (){
 		
-		// The range is cast to int, so with the defaults 1 and 2 the interval is almost always 1
-		// second; it is fixed once for the whole scene.
-		repeat_seconds_random		= (int)Random.Range(repeat_seconds_min, repeat_seconds_max);
+		// The interval is picked once in the range, and is fixed for the whole scene.
+		repeat_seconds_random		= Random.Range(repeat_seconds_min, repeat_seconds_max);
 		InvokeRepeating("CreateBalloon", start_time_seconds, repeat_seconds_random);
 
     }
