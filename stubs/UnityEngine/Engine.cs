@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop, which can't be had here. Not one of Unity's names:
 // the host calls it to register its scene builder, set the input, run frames and read what the
-// last OnGUI pass drew. A frame is 1/30 s of scaled time: Start, physics and triggers, sounds, Update,
-// invokes, coroutines, OnGUI, then destroys and a pending level load.
+// last OnGUI pass drew. A frame is 1/30 s of scaled time: Start, physics and triggers, sounds (unscaled),
+// Update, invokes, coroutines, OnGUI, then destroys and a pending level load.
 using System;
 using System.Collections;
 using System.Collections.Generic;
