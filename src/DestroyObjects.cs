@@ -10,7 +10,7 @@ public class DestroyObjects : MonoBehaviour {
 	/// <summary>
 	/// Matching uses tag prefixes, so any tag starting with these words is also destroyed.
 	/// </summary>
-	public new static void BalloonsAndShurikens (){
+	public static void BalloonsAndShurikens (){
 
 		object[] obj = FindObjectsOfType(typeof(GameObject));
 		
@@ -22,7 +22,7 @@ public class DestroyObjects : MonoBehaviour {
         }
 	}
 	
-	public new static void Particles (){
+	public static void Particles (){
 
 		object[] obj = FindObjectsOfType(typeof(GameObject));
 		

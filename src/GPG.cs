@@ -24,13 +24,13 @@ public class GPG : UnityEngine.MonoBehaviour
     [System.NonSerialized]
     public static string PROGRESSIVE_MODE_HIGH_SCORE	= "LEADERBOARD_ID_PROGRESSIVE_MODE_HIGH_SCORE";
 
-    public new static void Activate()
+    public static void Activate()
     {
         // Must run before SignIn or reporting so Social calls go through the Play Games platform.
         UnityEngine.Social.Active = new GPGSocial();
     }
 
-    public new static void SignIn()
+    public static void SignIn()
     {
         // The flag mirrors the last authentication result only; it is false until the callback
         // fires.
@@ -43,7 +43,7 @@ public class GPG : UnityEngine.MonoBehaviour
         }));
     }
 
-    public new static void SignOut()
+    public static void SignOut()
     {
         NerdGPG.Instance().signOut();
     }
@@ -52,7 +52,7 @@ public class GPG : UnityEngine.MonoBehaviour
     /// <summary>
     /// Each leaderboard call authenticates first, and nothing is shown if sign-in fails.
     /// </summary>
-    public new static void ShowLeaderboardUI()
+    public static void ShowLeaderboardUI()
     {
         UnityEngine.Social.localUser.Authenticate(new Action<bool>((bool success) =>
         {
@@ -61,7 +61,7 @@ public class GPG : UnityEngine.MonoBehaviour
         }));
     }
 
-    public new static void ShowLeaderboardUI(string leaderboardID)
+    public static void ShowLeaderboardUI(string leaderboardID)
     {
         UnityEngine.Social.localUser.Authenticate(new Action<bool>((bool success) =>
         {
@@ -73,7 +73,7 @@ public class GPG : UnityEngine.MonoBehaviour
     /// <summary>
     /// The leaderboard is opened right after sending, without waiting for the report result.
     /// </summary>
-    public new static void ReportScore(long score, string leaderboardID)
+    public static void ReportScore(long score, string leaderboardID)
     {
         UnityEngine.Social.localUser.Authenticate(new Action<bool>((bool success) =>
         {
@@ -90,7 +90,7 @@ public class GPG : UnityEngine.MonoBehaviour
     /// The level arrives untyped and is unboxed to a long for reporting; both scores go out before
     /// the leaderboard UI opens.
     /// </summary>
-    public new static void ReportLevelAndScore(object highlevel, long highscore, string leaderboardIDLevel, string leaderboardIDScore)
+    public static void ReportLevelAndScore(object highlevel, long highscore, string leaderboardIDLevel, string leaderboardIDScore)
     {
         UnityEngine.Social.localUser.Authenticate(new Action<bool>((bool success) =>
         {

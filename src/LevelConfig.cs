@@ -191,7 +191,7 @@ public class LevelConfig :  MonoBehaviour {
 		
 	}
 	
-	public new static void  EndLevel (){
+	public static void  EndLevel (){
 		IsEndedLevel	= true;
 		Destroy(ShurikenShoot.NinjaHands1Object);
 		Destroy(ShurikenShoot.NinjaHands2Object);
