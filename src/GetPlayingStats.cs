@@ -8,9 +8,9 @@ public class GetPlayingStats : MonoBehaviour {
 	private AdMobPlugin	adplugin;				//refence an DefaultPlugin
  
 	private	long	MaxScore;
-	private	System.Object	NewMaxScore;
+	private	string	NewMaxScore;
 
-	private	System.Object	CurrentScore;
+	private	int		CurrentScore;
 	
 	private	float	NShurikenTotal;
 	private	float	objDestroyedTotal;
@@ -55,7 +55,7 @@ public class GetPlayingStats : MonoBehaviour {
         GUISizer.GUIParams lblNShurikenTotal = new GUISizer.GUIParams(GUIPosition.MiddleWidth,   150, 200, 100, "Total Shurikens Shots: " + NShurikenTotal);
         GUISizer.GUIParams lblDestroyedTotal = new GUISizer.GUIParams(GUIPosition.MiddleWidth,   200, 200, 100, "Total Balloon Popped: " + objDestroyedTotal);
         GUISizer.GUIParams lblHighScore 	= new GUISizer.GUIParams(GUIPosition.MiddleWidth,   250, 200, 100, "High Score: " + MaxScore + " Points");
-		GUISizer.GUIParams lblNewMaxScore 	= new GUISizer.GUIParams(50,   250, 200, 100, (string)NewMaxScore);
+		GUISizer.GUIParams lblNewMaxScore 	= new GUISizer.GUIParams(50,   250, 200, 100, NewMaxScore);
         GUISizer.GUIParams lblStatsTotal 	= new GUISizer.GUIParams(GUIPosition.MiddleWidth,   300, 200, 100, "Stats: " + Stats + "%");
 
 		

@@ -38,12 +38,8 @@ public class LevelConfig :  MonoBehaviour {
 
 	
 	public virtual  void OnGUI (){
-		bool True = true;
-
 		GUI.skin				= MySkin;
 		GetLevelSkin 			= MySkin;
-		
-		Color corpadrao			= new Color(1, 0.927F, 0);
 
         lblTimer        = new GUISizer.GUIParams(GUISizer.PositionDef.MIDDLE_TOP,         Timer.GetTimerTime);
 		lblShurikenLimit= new GUISizer.GUIParams(GUISizer.PositionDef.MIDDLE_BOTTOM,      ShurikenShoot.ShurikenQty + " Shurikens");
@@ -68,7 +64,7 @@ public class LevelConfig :  MonoBehaviour {
 
 		
 		GUISizer.BeginGUI(GUISizer.PositionDef.RIGHT_BOTTOM);
-			if (EnabledShurikenLimitLabel == True){
+			if (EnabledShurikenLimitLabel){
 				//shuriken Limit
 				if (ShurikenShoot.ShurikenQty > 0){ 
 					// Three or fewer shurikens turns the counter red; this style change stays for
@@ -89,13 +85,12 @@ public class LevelConfig :  MonoBehaviour {
 			else
 				ShurikenShoot.ShurikenQty = 1;
 			
-			if (EnabledPointsGoalLabel == True){
+			if (EnabledPointsGoalLabel){
 				// Only the timer level shows the saved high score; other levels show the goal set
 				// in Start.
 				if (Application.loadedLevelName == "LevelTimer"){
 					
-					int val1 		= EncryptedPlayerPrefs.GetInt("MaxScore");				
-					lblMaxScore		= new GUISizer.GUIParams(GUISizer.PositionDef.RIGHT_BOTTOM, "High Score: " + val1.ToString());
+					lblMaxScore		= new GUISizer.GUIParams(GUISizer.PositionDef.RIGHT_BOTTOM, "High Score: " + EncryptedPlayerPrefs.GetInt("MaxScore"));
 
 					GUISizer.MakeLabelWithShadow(lblMaxScore, GUI.skin.GetStyle("MaxScore"),150,0,
 																GUI.skin.GetStyle("MaxScore").normal.textColor, Color.black,new Vector2(0.8F, 0.8F));
@@ -110,7 +105,7 @@ public class LevelConfig :  MonoBehaviour {
 		
 		
 		GUISizer.BeginGUI(GUISizer.PositionDef.LEFT_BOTTOM);
-		if (EnabledPointsLabel == True)
+		if (EnabledPointsLabel)
 			GUISizer.MakeLabelWithShadow(lblPoints, GUI.skin.GetStyle("PointsStyle"), 0, 0,
 				GUI.skin.GetStyle("PointsStyle").normal.textColor, Color.black, new Vector2(0.8F, 0.8F));
 		GUISizer.EndGUI();
@@ -129,8 +124,7 @@ public class LevelConfig :  MonoBehaviour {
 		
 		// The goal is a random base plus the saved level-up bonus, e.g. 550 + 100 gives 650;
 		// Random.Range with ints excludes the max.
-		int	getNumRandom2							= Random.Range(init_min_num_goal, init_max_num_goal) + EncryptedPlayerPrefs.GetInt("LevelUpPoint"); //Gera o numero aleatorio.
-		getNumRandom 								= getNumRandom2;
+		getNumRandom 								= Random.Range(init_min_num_goal, init_max_num_goal) + EncryptedPlayerPrefs.GetInt("LevelUpPoint"); //Gera o numero aleatorio.
 
 		GetGoalPoints 								= getNumRandom;
 		// Round counters are static, so they are reset here or they would carry over from the last

@@ -43,7 +43,7 @@ public class ShurikenCollision : MonoBehaviour {
 			// Shifts the burst 3 units left of the balloon's position.
 			particlePosition.x = particlePosition.x - 3;
 			instanceParticle.transform.position = particlePosition;
-			Destroy(instanceParticle.gameObject, 2);
+			Destroy(instanceParticle, 2);
 			yield break;
 		}
 		
@@ -84,9 +84,7 @@ public class ShurikenCollision : MonoBehaviour {
 		}else if(collision.tag == "Balloon5000"){
 		   pointOnCollision = 5000;
 		}else if(collision.tag == "BalloonTimer"){
-		   // Looks up Timer on this same object; adding 30 to SetTime extends the countdown by 30
-		   // seconds.
-		   Timer Timer = (Timer) GetComponent(typeof(Timer));  
+		   // Adding 30 to SetTime extends the countdown by 30 seconds.
 		   Timer.SetTime += 30;
 		 	 
 		 	GameObject.Find("/obj_timer_sound").audio.Stop();
@@ -102,9 +100,8 @@ public class ShurikenCollision : MonoBehaviour {
 	   // The balloon's TextMesh child is copied and the original destroyed, so the flying label
 	   // outlives the falling balloon.
 	   point_label = collision.GetComponentInChildren(typeof(TextMesh)).gameObject;
-	   GameObject PointLabelClone = null;
-		 PointLabelClone  = (GameObject)Instantiate(point_label, point_label.transform.position, Quaternion.identity);
-		 Destroy(point_label.gameObject);
+		 GameObject PointLabelClone = (GameObject)Instantiate(point_label, point_label.transform.position, Quaternion.identity);
+		 Destroy(point_label);
 		 
 		 //pointLabelClone as physical object
 		 PointLabelClone.AddComponent("ConstantForce");
@@ -118,8 +115,7 @@ public class ShurikenCollision : MonoBehaviour {
 		 PointLabelClone.transform.localScale = labelScale;
 		 
 		 Camera cam = Camera.main;
-		 object getText = null;
-		 object TargetPos = null;
+		 Vector3 TargetPos;
 			
 			// Each balloon kind sends its label to its own corner of the screen: shurikens near
 			// 0.3 across, timer at the far left, points at 0.9, all at the top.
@@ -146,18 +142,14 @@ public class ShurikenCollision : MonoBehaviour {
 			   Destroy(this.gameObject.particleSystem);
 			   // Waits the one second the label takes to fly before clearing the flags other
 			   // scripts poll.
-			   yield return StartCoroutine(MoveObject(PointLabelClone.transform, PointLabelClone.transform.position, (Vector3) TargetPos, 1)); 
+			   yield return StartCoroutine(MoveObject(PointLabelClone.transform, PointLabelClone.transform.position, TargetPos, 1)); 
 			   IsPointsLabelMoveEnded = true;
 			   IsCollision = false;
 			   
 	     
-			   GUIStyle PointStyle = null; 
-			   GUIStyle ShurikenStyle = null; 
-			   GUIStyle TimerStyle = null;
-			 
-			 PointStyle = LevelConfig.GetLevelSkin.GetStyle("PointsStyle");
-			 ShurikenStyle = LevelConfig.GetLevelSkin.GetStyle("ShurikenStyle");
-			 TimerStyle = LevelConfig.GetLevelSkin.GetStyle("TimerStyle");
+			 GUIStyle PointStyle = LevelConfig.GetLevelSkin.GetStyle("PointsStyle");
+			 GUIStyle ShurikenStyle = LevelConfig.GetLevelSkin.GetStyle("ShurikenStyle");
+			 GUIStyle TimerStyle = LevelConfig.GetLevelSkin.GetStyle("TimerStyle");
 
 			// With no throws left, the timed level ends on its own timer; other levels end once,
 			// guarded by EndFlag, and -1 stops further end checks.
@@ -212,8 +204,8 @@ public class ShurikenCollision : MonoBehaviour {
 		if(ShurikenShoot.ShurikenQty == 0) {
 			if(ShurikenShoot.LastShurikenShooted.transform.position.z >= DestroyDistance) {
 			
-		   Destroy(ShurikenShoot.NinjaHands1Object.gameObject); 
-		   Destroy(ShurikenShoot.NinjaHands2Object.gameObject);
+		   Destroy(ShurikenShoot.NinjaHands1Object); 
+		   Destroy(ShurikenShoot.NinjaHands2Object);
 		   
 		   if(Application.loadedLevelName == "LevelTimer") {
 		   Application.LoadLevel("GameOver"); 

@@ -40,9 +40,7 @@ public class Timer : MonoBehaviour {
 	   if(countDown >= 0.1f){         
 	     int minutes = countDown / 60;
 	     int seconds = countDown % 60;
-	     string display;
-	     
-	     display = string.Format("{0:00}:{1:00}", minutes, seconds);
+	     string display = string.Format("{0:00}:{1:00}", minutes, seconds);
 	     // Above 60 it reads "Minutes"; "01:00" reads "Minute"; everything else reads "Seconds".
 	     if(countDown > 60) {
 	    	 GetTimerTime = display + " Minutes";

@@ -227,11 +227,10 @@ public class Trophies : MonoBehaviour
 					}
 					if(instancedTrophyHighLvl)
 					{
-						int y1 = -180;
 						var r1 = instancedTrophyHighLvl.transform.rotation;
 						// This writes the raw quaternion y component, not an angle in degrees, so
 						// the -180 is not a rotation of 180 degrees.
-						r1.y = y1;
+						r1.y = -180;
 						instancedTrophyHighLvl.transform.rotation = r1;
 						// The zero z scale flattens the model to a plane.
 						instancedTrophyHighLvl.transform.localScale = new Vector3(0.11f, 0.11f, 0);	
@@ -241,9 +240,8 @@ public class Trophies : MonoBehaviour
 					}
 					if(instancedTrophyHighScore)
 					{
-						int y2 = -180;
 						var r2 = instancedTrophyHighScore.transform.rotation;
-						r2.y = y2;
+						r2.y = -180;
 						instancedTrophyHighScore.transform.rotation = r2;
 						instancedTrophyHighScore.transform.localScale = new Vector3(0.11f, 0.11f, 0);	
 						instancedTrophyHighScore.tag = "Trophies";
@@ -253,9 +251,8 @@ public class Trophies : MonoBehaviour
 				{
 					if(instancedTrophyHighScore)
 					{
-						int y1 = -180;
 						var r1 = instancedTrophyHighScore.transform.rotation;
-						r1.y = y1;
+						r1.y = -180;
 						instancedTrophyHighScore.transform.rotation = r1;
 						instancedTrophyHighScore.transform.localScale = new Vector3(0.14f, 0.14f, 0);	
 						instancedTrophyHighScore.tag = "Trophies";
