@@ -44,9 +44,9 @@ public class BalloonInit : MonoBehaviour {
 
 		// Viewport x of 1.05 is just past the right screen edge, so balloons enter from off
 		// screen; y is a fraction of screen height.
-		Vector3 bln	= new Vector3(1.05F, random_y, random_depth);
+		Vector3 viewportPosition	= new Vector3(1.05F, random_y, random_depth);
 		
-		instanceBalloon.transform.position = Camera.main.ViewportToWorldPoint(bln);	//ajusta a toda a tela
+		instanceBalloon.transform.position = Camera.main.ViewportToWorldPoint(viewportPosition);	//ajusta a toda a tela
 
     }
 	

@@ -13,8 +13,8 @@ public class ColorManager : MonoBehaviour {
 	/// This colors the TextMesh on the given object or under it.
 	/// </summary>
 	public static void SetObjectsTextColor (GameObject GameObjectToColored, Color newcolor){
-        var txtmsh = (TextMesh)GameObjectToColored.GetComponentInChildren(typeof(TextMesh));
-        txtmsh.color = newcolor;
+        var textMesh = (TextMesh)GameObjectToColored.GetComponentInChildren(typeof(TextMesh));
+        textMesh.color = newcolor;
 	}
 	
 	public virtual void Main() { }

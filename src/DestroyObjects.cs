@@ -16,9 +16,9 @@ public class DestroyObjects : MonoBehaviour {
 		
 		// The cast assumes every found object is a GameObject, which holds since the search is by
 		// that type.
-		foreach (GameObject oo in obj){ 
-            if (oo.tag.StartsWith("Balloon") || oo.tag.StartsWith("Shuriken") || oo.tag.StartsWith("PointLabelClone"))
-                Destroy(oo);
+		foreach (GameObject found in obj){ 
+            if (found.tag.StartsWith("Balloon") || found.tag.StartsWith("Shuriken") || found.tag.StartsWith("PointLabelClone"))
+                Destroy(found);
         }
 	}
 	
@@ -26,9 +26,9 @@ public class DestroyObjects : MonoBehaviour {
 
 		object[] obj = FindObjectsOfType(typeof(GameObject));
 		
-		foreach (GameObject oo in obj){ 
-            if (oo.tag.StartsWith("Particle"))
-                Destroy(oo);
+		foreach (GameObject found in obj){ 
+            if (found.tag.StartsWith("Particle"))
+                Destroy(found);
         }
 	}
 	

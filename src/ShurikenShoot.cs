@@ -42,11 +42,11 @@ public virtual void FireStar (object touchX,object touchY) {
 	if(Timer.countDown <= 0) return;
    // The star flies along the camera ray through the touch point.
    Ray ray = MainCamera.camera.ScreenPointToRay(new Vector3((float) touchX, (float) touchY, 0));
-   Quaternion HuriRot = Quaternion.LookRotation(ray.direction);
+   Quaternion shurikenRotation = Quaternion.LookRotation(ray.direction);
    // Overwrites a raw quaternion component, not an angle, so the spin is not a true rotation.
-   HuriRot.y = RotationSpeed;
+   shurikenRotation.y = RotationSpeed;
    ShurikenQty --;
-   instanceShuriken = (GameObject)Instantiate(prefabShuriken, ShurikenObject.transform.position, HuriRot);
+   instanceShuriken = (GameObject)Instantiate(prefabShuriken, ShurikenObject.transform.position, shurikenRotation);
    LastShurikenShooted = instanceShuriken;
    ShurikenFired ++; 
    
